@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds its offsets, speed and condition to the camera each time the player enters.
+/// </summary>
+public class ChangeCamera : MonoBehaviour
+{
+    [SerializeField] private float Size;
+    [SerializeField] private float followSpeed;
+    [SerializeField] private float yOffset;
+    [SerializeField] private float xOffset;
+    [SerializeField] private float condition;
+
+
+    CameraMovement cameraMovement;
+
+    private void Awake()
+    {
+        cameraMovement = FindObjectOfType<CameraMovement>();
+    }
+
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.tag == "Player")
+        {
+            cameraMovement.CameraChange(yOffset, xOffset, followSpeed, Size, condition);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LavaSounds : MonoBehaviour
+{
+    [SerializeField] private AudioSource lavaSound;
+
+    private void Start()
+    {
+        lavaSound.Play();
+    }
+}
