@@ -213,6 +213,9 @@ namespace UnityEngine
             body.transform.position += (Vector3)push;
             if (push.x * body.velocity.x < 0) body.velocity.x = 0;
             if (push.y * body.velocity.y < 0) body.velocity.y = 0;
+            if (push.y <= 0) return;
+            float friction = 0.4f * -gravity.y * body.gravityScale * Time.deltaTime;
+            body.velocity.x = Math.Abs(body.velocity.x) <= friction ? 0 : body.velocity.x - Math.Sign(body.velocity.x) * friction;
         }
     }
 }
