@@ -104,7 +104,8 @@ public static class Program
 
     /// <summary>
     /// Name, position and scale, then what else shows: the turn, the camera's size, a playing
-    /// sound, a switched-off collider, image or animator, the animator's true bools and its triggers with counts.
+    /// sound, a switched-off collider, image or animator, the animator's true bools and its
+    /// triggers with counts.
     /// </summary>
     private static string Describe(GameObject gameObject)
     {
@@ -112,7 +113,8 @@ public static class Program
         string text = $"  {gameObject.name} at {transform.position} scale {transform.localScale}";
         float angle = MathF.Atan2(transform.right.y, transform.right.x) * 180 / MathF.PI;
         if (angle != 0) text += $" turned {angle:0}";
-        if (gameObject.GetComponent<Camera>() != null) text += $" size {gameObject.GetComponent<Camera>().orthographicSize}";
+        Camera camera = gameObject.GetComponent<Camera>();
+        if (camera != null) text += $" size {camera.orthographicSize}";
         if (gameObject.GetComponent<AudioSource>()?.isPlaying == true) text += " playing";
         if (gameObject.GetComponent<BoxCollider2D>()?.enabled == false) text += " collider off";
         if (gameObject.GetComponent<Image>()?.enabled == false) text += " image off";
