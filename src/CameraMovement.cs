@@ -32,7 +32,7 @@ public class CameraMovement : MonoBehaviour
     public void Update()
     {
         // The stored deltas are zero, so per-frame calls add nothing and only move the camera.
-        CameraChange(yValue, xValue, followspeedValue, camsize, condition);
+        CameraChange(yValue, xValue, followspeedValue, camsize, 0);
     }
 
     public void CameraChange(float yValue, float xValue, float followspeedValue, float camerasize, float cond)

@@ -250,5 +250,11 @@ public class LevelTests : EngineTest
         AssertNear(new Vector3(50, 9, -10), view.transform.position);
         Assert.Equal(19f, camera.orthographicSize);
         Assert.True(animator.enabled);
+
+        Host.Set(Box(Make("back", 60, 0), 1, 1, true).gameObject.AddComponent<ChangeCamera>(), ("condition", -1));
+        target.transform.position = new Vector3(60, 0, 0);
+        Host.Run(3f);
+        Assert.Equal(60f, view.transform.position.x, 1);
+        Assert.Equal(4f, view.transform.position.y, 1);
     }
 }
