@@ -19,6 +19,7 @@ public class PlayerMovement : MonoBehaviour
     private Rigidbody2D body;
     private Animator anim;
     private bool isground;
+    private int groundContacts;
     private float horizontalInput;
     [HideInInspector]
     public bool facingRight = true;
@@ -167,6 +168,10 @@ public class PlayerMovement : MonoBehaviour
     /// </summary>
     void OnCollisionEnter2D(Collision2D collision)
     {
+        if (collision.gameObject.tag == "ground" || collision.gameObject.tag == "elevator" || collision.gameObject.tag == "ceillingspike" || collision.gameObject.tag == "lava")
+        {
+            groundContacts++;
+        }
         if (collision.gameObject.tag == "ground")
         {
             isground = true;
@@ -194,6 +199,11 @@ public class PlayerMovement : MonoBehaviour
         {
             transform.parent = null;
 
+        }
+        // Standing ends only when the last of the contacts that count as standing is left.
+        if ((collision.gameObject.tag == "ground" || collision.gameObject.tag == "elevator" || collision.gameObject.tag == "ceillingspike" || collision.gameObject.tag == "lava") && --groundContacts == 0)
+        {
+            isground = false;
         }
     }
 

@@ -60,11 +60,20 @@ public class PlayerTests : EngineTest
     public void NoJumpInTheAir()
     {
         MakePlayer(0, 5);
+        Box(Make("ledge", 0, -0.5f, "ground"), 2, 1);
         Host.Step();
         Host.Hold(KeyCode.Space);
         Host.Run(0.1f);
         Assert.DoesNotContain("jump", anim.triggers);
         Assert.Equal(1f, player.GetComponent<Rigidbody2D>().gravityScale);
+
+        Host.Release(KeyCode.Space);
+        Host.Run(1.5f);
+        Host.SetAxis("Horizontal", 1);
+        Host.Run(0.5f);
+        Press(KeyCode.Space);
+        Host.Step();
+        Assert.DoesNotContain("jump", anim.triggers);
     }
 
     [Theory]

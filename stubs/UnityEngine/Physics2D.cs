@@ -80,6 +80,8 @@ namespace UnityEngine
         public static bool queriesStartInColliders = true;
 
         private static readonly Vector2 gravity = new Vector2(0, -9.81f);
+        // Boxes this close still touch, so a body resting on a sinking box keeps its contact.
+        private const float contactOffset = 0.02f;
         internal static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 
         /// <summary>
@@ -157,7 +159,7 @@ namespace UnityEngine
                 {
                     BoxCollider2D a = boxes[i], b = boxes[j];
                     Vector2 overlap = Overlap(a, b);
-                    if (a.gameObject == b.gameObject || overlap.x < -1e-4f || overlap.y < -1e-4f) continue;
+                    if (a.gameObject == b.gameObject || overlap.x < -contactOffset || overlap.y < -contactOffset) continue;
                     now.Add((a, b));
                     bool solid = !a.isTrigger && !b.isTrigger;
                     if (!touching.Contains((a, b)))
