@@ -291,7 +291,7 @@ public static class Program
         Body(bossObject, 0);
         bossObject.AddComponent<Animator>();
         bossObject.AddComponent<Intro>();
-        Host.Set(bossObject.AddComponent<BossMovement>(), ("speed", 150), ("jumpPower", 12));
+        Host.Set(bossObject.AddComponent<BossMovement>(), ("speed", 3), ("jumpPower", 12));
         BossAttack attack = bossObject.AddComponent<BossAttack>();
         var points = new List<Transform>();
         foreach (float y in new[] { 0.5f, 0f, -0.5f })

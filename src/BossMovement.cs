@@ -70,9 +70,7 @@ public class BossMovement : MonoBehaviour
 
             if (!isground && jumping == true)
             {
-                // Horizontal speed is scaled by deltaTime even though it sets velocity, so the
-                // effective speed depends on frame rate.
-                body.velocity = new Vector2(speed * Time.deltaTime, body.velocity.y);
+                body.velocity = new Vector2(speed, body.velocity.y);
             }
         }
         else if (direction == true)//right
@@ -84,7 +82,7 @@ public class BossMovement : MonoBehaviour
             if (!isground && jumping == true)
             {
                 // The "right" branch applies negative x velocity.
-                body.velocity = new Vector2(-speed * Time.deltaTime, body.velocity.y);
+                body.velocity = new Vector2(-speed, body.velocity.y);
 
 
             }

@@ -30,7 +30,7 @@ public class BossTests : EngineTest
         Box(boss);
         boss.AddComponent<Rigidbody2D>().gravityScale = 3;
         bossAnimator = boss.AddComponent<Animator>();
-        movement = Host.Set(boss.AddComponent<BossMovement>(), ("speed", 250), ("jumpPower", 5));
+        movement = Host.Set(boss.AddComponent<BossMovement>(), ("speed", 5), ("jumpPower", 5));
         boss.AddComponent<BossAttack>();
         boss.AddComponent<BossAttackSpikes>();
     }
@@ -105,6 +105,7 @@ public class BossTests : EngineTest
         Assert.False(spikes.activeSelf);
         Assert.Equal(new Vector3(2, 2, 1), boss.transform.localScale);
         Assert.False(movement.facingLeft);
+        Assert.Equal(-5f, boss.GetComponent<Rigidbody2D>().velocity.x);
         Host.Run(3f);
         Assert.True(boss.transform.position.x < -9);
         int jumps = Triggers(bossAnimator, "bossjump"), shakes = Triggers(cameraAnimator, "camshake03");
