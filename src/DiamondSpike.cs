@@ -10,6 +10,7 @@ public class DiamondSpike : MonoBehaviour
     [SerializeField] GameObject destroyEffect;
     [SerializeField] Rigidbody2D SpikeRigidbody;
     [SerializeField] AudioSource fallingSpikeSound;
+    bool destroyed;
     // Start is called before the first frame update
     void Start()
     {
@@ -61,6 +62,12 @@ public class DiamondSpike : MonoBehaviour
 
     private void DestroySpike()
     {
+        // A second hit or the lifetime ending during the delay below must not break it again.
+        if (destroyed)
+        {
+            return;
+        }
+        destroyed = true;
         fallingSpikeSound.Play();
         Instantiate(destroyEffect, transform.position, Quaternion.identity);
         // The short delay lets the sound start before the object goes.
