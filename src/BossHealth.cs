@@ -10,7 +10,6 @@ public class BossHealth : MonoBehaviour
     public Image fillImage;
 
     Slider slider;
-    float fillValue;
 
     private void Start()
     {
@@ -23,8 +22,6 @@ public class BossHealth : MonoBehaviour
         if (slider.value <= slider.minValue) fillImage.enabled = false;
         if (slider.value > slider.minValue && fillImage.enabled == false) fillImage.enabled = true;
 
-        // Integer division by 1 leaves the health value unchanged.
-        fillValue = bossHealth.currentHealth / 1;
-        slider.value = fillValue;
+        slider.value = bossHealth.currentHealth;
     }
 }
