@@ -11,7 +11,7 @@ public class ElevatorMovement : MonoBehaviour
     public Transform Up;
     public Transform Down;
     public SpriteRenderer elevator;
-    bool elevatordown;
+    bool movingUp;
     bool elevatorup;
     [SerializeField] private AudioSource elevatorLiftSound;
     [SerializeField] private AudioSource elevatorArriveSound;
@@ -34,18 +34,17 @@ public class ElevatorMovement : MonoBehaviour
             if (transform.position.y <= (Down.position.y))
             {
                 elevatorLiftSound.Play();
-                elevatordown = true;
+                movingUp = true;
             }
 
             else if (transform.position.y >= (Up.position.y))
             {
                 elevatorLiftSound.Play();
-                elevatordown = false;
+                movingUp = false;
             }
         }
-        if (elevatordown)
+        if (movingUp)
         {
-            // elevatordown means "travelling up" here.
             transform.position = Vector2.MoveTowards(transform.position, Up.position, speed * Time.deltaTime);
             // Exact Vector3 equality works because MoveTowards lands exactly on the target.
             if(transform.position == Up.position)
